@@ -1,0 +1,8 @@
+public abstract class Enums
+{
+    public enum WearTypes
+    {
+        White,
+        Colored,
+    }
+}
