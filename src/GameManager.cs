@@ -66,10 +66,11 @@ public class GameManager : MonoBehaviour
         DirtyColoredPile.Deactivate();
         OffParticles();
         ShowHelper();
+        StartCoroutine(DefferedStart());
     }
 
     /// <summary>
-    /// Repeats the Start reset one frame later; nothing shown starts this coroutine.
+    /// Repeats the Start reset at the end of the first frame, after every other Start has run.
     /// </summary>
     IEnumerator DefferedStart()
     {

@@ -160,8 +160,8 @@ public class GameToyRoom : MonoBehaviour
     }
 
     /// <summary>
-    /// Closing the helper early starts the game at once. The delayed StartGame call will still run
-    /// later and reset progres to 0 again.
+    /// Closing the helper early starts the game at once. The delayed StartGame call still runs
+    /// later and leaves the progress made.
     /// </summary>
     public void HideHelper()
     {
@@ -195,7 +195,7 @@ public class GameToyRoom : MonoBehaviour
 
     private void StartGame()
     {
-        progres = 0;
+        // progres starts at 0; progress made while the helper spoke or after it was closed stays.
     }
 
     /// <summary>

@@ -55,9 +55,9 @@ public class Iron : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHand
             if (Vector3.Distance(pos, IronBoard.Instance.transform.position)<GameClothesline.Instance.distance)
             {
                 IronBoard.Instance.clothOnBoard.ironTime -= Time.deltaTime;
-                // Keeps running every frame after reaching zero, so the sprite swap and particle
-                // call repeat while the iron stays on the board.
-                if (IronBoard.Instance.clothOnBoard.ironTime < 0)
+                // Runs once a cloth: completeCup marks it ironed, so the sprite swap and particle
+                // call do not repeat while the iron stays on the board.
+                if (IronBoard.Instance.clothOnBoard.ironTime < 0 && !IronBoard.Instance.clothOnBoard.completeCup)
                 {
                     IronBoard.Instance.clothOnBoard.completeCup = true;
                     IronBoard.Instance.clothOnBoard.img.sprite = IronBoard.Instance.clothOnBoard.ironed;

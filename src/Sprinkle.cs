@@ -73,7 +73,6 @@ public class Sprinkle : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDrag
     public void OnEndDrag(PointerEventData eventData)
     {
         Play(1,false);
-        stateSprinkle = 0;
         water.Stop();
         sprinkle.localRotation = Quaternion.Euler(0, 0, 0);
         // Every flower stops growing when the drag ends.
@@ -86,6 +85,7 @@ public class Sprinkle : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDrag
         {
             StartCoroutine(MoveTo(startPos));
         }
+        stateSprinkle = 0;
     }
 
     IEnumerator MoveTo(Vector3 pos)

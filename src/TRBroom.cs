@@ -61,12 +61,12 @@ public class TRBroom : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragH
             worldPoint.z = transform.position.z;
 
             transform.position = worldPoint;
-            if (Vector3.Distance(worldPoint, targetDirt.transform.position) < distance)
+            if (dirtAlpha > 0 && Vector3.Distance(worldPoint, targetDirt.transform.position) < distance)
             {
                 GetComponent<Animation>().Play("BroomCleanup");
                 dirtAlpha -= dirtDelta;
-                // Alpha is clamped at zero and CompleteGame is called. It runs once here, but
-                // later drags keep clamping and would call it again.
+                // Alpha is clamped at zero and CompleteGame is called; once the dirt is gone later
+                // drags no longer sweep, so the game completes once.
                 if (dirtAlpha < 0)
                 {
                     dirtAlpha = 0;

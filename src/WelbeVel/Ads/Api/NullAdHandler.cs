@@ -1,0 +1,6 @@
+namespace WelbeVel.Ads.Api
+{
+    public class NullAdHandler : IAdHandler
+    {
+    }
+}
