@@ -5,14 +5,7 @@ public static partial class Scenes
 {
     static void Cleaning()
     {
-        var popups = GameGui(() => GameClean.Instance.HideHelper());
-        var game = Obj("Game").AddComponent<GameClean>();
-        Voice(game.gameObject);
-        game.Sounds = Clips("voice", 2);
-        game.SuccessPopup = popups[0];
-        game.FailurePopup = popups[1];
-        game.CompletePopup = popups[2];
-        game.Particles = Particles();
+        var game = Game<GameClean>(2, () => GameClean.Instance.HideHelper());
         game.shkaf = Img("Wardrobe", 16, 6);
         game.shkaf.AddComponent<Animation>();
         for (int i = 0; i < 11; i++)

@@ -5,14 +5,7 @@ public static partial class Scenes
 {
     static void Clothesline()
     {
-        var popups = GameGui(() => GameClothesline.Instance.HideHelper());
-        var game = Obj("Game").AddComponent<GameClothesline>();
-        Voice(game.gameObject);
-        game.Sounds = Clips("voice", 7);
-        game.SuccessPopup = popups[0];
-        game.FailurePopup = popups[1];
-        game.CompletePopup = popups[2];
-        game.Particles = Particles();
+        var game = Game<GameClothesline>(7, () => GameClothesline.Instance.HideHelper());
         game.bg = Img("Background", 10, 6).GetComponent<Image>();
         game.roomElement = Img("Room", 10, 6);
         game.screenHider = Img("ScreenHider", 10, 6);

@@ -7,14 +7,7 @@ public static partial class Scenes
 {
     static void Flowers()
     {
-        var popups = GameGui(() => GameFlower.Instance.HideHelper());
-        var game = Obj("Game").AddComponent<GameFlower>();
-        Voice(game.gameObject);
-        game.Sounds = Clips("voice", 11);
-        game.SuccessPopup = popups[0];
-        game.FailurePopup = popups[1];
-        game.CompletePopup = popups[2];
-        game.Particles = Particles();
+        var game = Game<GameFlower>(11, () => GameFlower.Instance.HideHelper());
         game.hand = Add<Hand>("Hint", 17, 5);
         game.hand.gameObject.AddComponent<Animator>();
         game.seedPoint = new List<SeedsPoint>();

@@ -32,16 +32,9 @@ public static partial class Scenes
 
     static void Laundry()
     {
-        var popups = GameGui();
         var cleanWhite = Wear("CleanWhite", 12, 1, Enums.WearTypes.White, null, null);
         var cleanColored = Wear("CleanColored", 14, 1, Enums.WearTypes.Colored, null, null);
-        var game = Obj("Game").AddComponent<GameManager>();
-        Voice(game.gameObject);
-        game.Sounds = Clips("voice", 23);
-        game.SuccessPopup = popups[0];
-        game.FailurePopup = popups[1];
-        game.CompletePopup = popups[2];
-        game.Particles = Particles();
+        var game = Game<GameManager>(23);
         game.CleanWhitePile = cleanWhite;
         game.CleanColoredPile = cleanColored;
 

@@ -1,17 +1,10 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    /// <summary>Sets a serialized private field, as the inspector does.</summary>
-    static void Set(object target, string field, object value)
-    {
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
-    }
-
     static GameObject Box(string name, float x, float y, string tag, GameObject parent = null, float size = 1.5f)
     {
         var go = Img(name, x, y, parent);

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -128,9 +129,25 @@ public static partial class Scenes
         }).ToArray();
     }
 
-    static ParticleSystem Particles()
+    /// <summary>A game scene's GUI and its game object, with the popups, particles and voice clips
+    /// that every game class holds under the same names.</summary>
+    static T Game<T>(int clips, UnityAction hideHelper = null) where T : MonoBehaviour
     {
-        return Add<ParticleSystem>("Particles", 10, 6);
+        var popups = GameGui(hideHelper);
+        var game = Obj("Game").AddComponent<T>();
+        Voice(game.gameObject);
+        Set(game, "Sounds", Clips("voice", clips));
+        Set(game, "SuccessPopup", popups[0]);
+        Set(game, "FailurePopup", popups[1]);
+        Set(game, "CompletePopup", popups[2]);
+        Set(game, "Particles", Add<ParticleSystem>("Particles", 10, 6));
+        return game;
+    }
+
+    /// <summary>Sets a field, private ones too, as the inspector does.</summary>
+    static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
     }
 
     static void Menu()

@@ -6,14 +6,7 @@ public static partial class Scenes
 {
     static void Socks()
     {
-        var popups = GameGui(() => GameSocks.Instance.HideHelper());
-        var game = Obj("Game").AddComponent<GameSocks>();
-        Voice(game.gameObject);
-        game.Sounds = Clips("voice", 10);
-        game.SuccessPopup = popups[0];
-        game.FailurePopup = popups[1];
-        game.CompletePopup = popups[2];
-        game.Particles = Particles();
+        var game = Game<GameSocks>(10, () => GameSocks.Instance.HideHelper());
         game.distance = 1f;
         game.bb = Enumerable.Repeat(false, 10).ToList();
         var creator = Obj("Socks").AddComponent<SocksCreator>();

@@ -14,14 +14,7 @@ public static partial class Scenes
 
     static void ToyRoom()
     {
-        var popups = GameGui(() => GameToyRoom.Instance.HideHelper());
-        var game = Obj("Game").AddComponent<GameToyRoom>();
-        Voice(game.gameObject);
-        game.Sounds = Clips("voice", 10);
-        game.SuccessPopup = popups[0];
-        game.FailurePopup = popups[1];
-        game.CompletePopup = popups[2];
-        game.Particles = Particles();
+        var game = Game<GameToyRoom>(10, () => GameToyRoom.Instance.HideHelper());
         var points = Obj("StartPoints").AddComponent<AllStartPoints>();
         for (int i = 0; i < 8; i++)
         {
