@@ -6,11 +6,7 @@ using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
-    public class Reward : EventArgs
-    {
-        public string Type;
-        public double Amount;
-    }
+    public class Reward : EventArgs { }
 
     public class RewardBasedVideoAd
     {
@@ -22,7 +18,7 @@ namespace GoogleMobileAds.Api
         internal void Show()
         {
             loaded = false;
-            OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
+            OnAdRewarded?.Invoke(this, new Reward());
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
     }

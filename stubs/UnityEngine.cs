@@ -141,7 +141,7 @@ namespace UnityEngine
         public static void print(object message) { Debug.Log(message); }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform _parent;
         internal List<Transform> children = new List<Transform>();
@@ -177,7 +177,6 @@ namespace UnityEngine
         }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
         public void Rotate(Vector3 euler) { localRotation = Quaternion.Euler(localRotation.eulerAngles + euler); }
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }
 
     public class RectTransform : Transform
@@ -199,7 +198,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) : this(x, y, 0) { }
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
@@ -352,17 +350,16 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; Engine.Print("sound " + name + " " + (clip == null ? "-" : clip.name)); }
-        public void Stop() { isPlaying = false; }
+        public void Play() { Engine.Print("sound " + name + " " + (clip == null ? "-" : clip.name)); }
+        public void Stop() { }
     }
 
     public class ParticleSystem : Component
     {
         public float startSize;
-        public bool isPlaying { get; private set; }
-        public void Play() { if (!isPlaying) Engine.Print("particles " + name + " on"); isPlaying = true; }
-        public void Stop() { if (isPlaying) Engine.Print("particles " + name + " off"); isPlaying = false; }
+        bool playing;
+        public void Play() { if (!playing) Engine.Print("particles " + name + " on"); playing = true; }
+        public void Stop() { if (playing) Engine.Print("particles " + name + " off"); playing = false; }
     }
 
     public class CanvasGroup : Component
