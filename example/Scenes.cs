@@ -27,10 +27,10 @@ public static partial class Scenes
 
     static readonly string[] Games = { "Laundry", "Cleaning", "Clothesline", "Flowers", "Socks", "ToyRoom", "SandCastles", "Tent" };
 
-    static GameObject Obj(string name, float x = 0, float y = 0, GameObject parent = null, bool active = true, float w = 1, float h = 1)
+    static GameObject Obj(string name, float x = 0, float y = 0, GameObject parent = null, bool active = true)
     {
         var go = new GameObject(name, typeof(RectTransform));
-        ((RectTransform)go.transform).sizeDelta = new Vector2(w, h);
+        ((RectTransform)go.transform).sizeDelta = new Vector2(1, 1);
         if (parent != null)
         {
             go.transform.SetParent(parent.transform);

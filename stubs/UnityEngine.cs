@@ -56,15 +56,15 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal List<Component> components = new List<Component>();
-        internal bool active = true, keep, prefab;
+        internal bool active = true, keep;
         public string tag = "Untagged";
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
 
+        /// <summary>With typeof(RectTransform), a UI object.</summary>
         public GameObject(string name, params Type[] components) : this(name, components.Contains(typeof(RectTransform)))
         {
             if (transform == null) SetTransform(new RectTransform());
-            foreach (var t in components.Where(t => t != typeof(RectTransform))) AddComponent(t);
         }
 
         internal GameObject(string name, bool bare)
@@ -122,7 +122,6 @@ namespace UnityEngine
         internal bool awoken, started;
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public bool CompareTag(string t) { return gameObject.CompareTag(t); }
     }
@@ -191,7 +190,6 @@ namespace UnityEngine
         public static float Distance(Vector2 a, Vector2 b) { return (float)Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y)); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-        public override string ToString() { return "(" + x + ", " + y + ")"; }
     }
 
     public struct Vector3
@@ -215,7 +213,6 @@ namespace UnityEngine
             float m = d.magnitude;
             return m <= maxDelta || m == 0 ? target : current + d * (maxDelta / m);
         }
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
     public struct Quaternion

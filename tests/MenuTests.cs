@@ -42,7 +42,7 @@ public class MenuTests
         Play.One<LevelSelection>().SwitchToScene("Attic");
         p.Do("wait 0.2");
         Assert.Contains("scene Loading\nad interstitial\nerror: no scene Attic\n", p.Out());
-        Assert.Equal("Loading", Engine.ActiveScene);
+        Assert.Equal("Loading", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         p = new Play("Menu").Do("tap Quit");
         Assert.EndsWith("quit\n", p.Out());
         Assert.True(Engine.Quit);
