@@ -83,7 +83,9 @@ public static partial class Scenes
             return;
         }
         var music = Obj("Music");
-        music.AddComponent<AudioSource>().clip = new AudioClip("Theme", 60f);
+        var theme = music.AddComponent<AudioSource>();
+        theme.clip = new AudioClip("Theme", 60f);
+        theme.loop = true;
         music.AddComponent<Music>();
         Obj("Mediation").AddComponent<CG_MediationHandler>();
         Obj("VideoAds").AddComponent<VideoAdHandler>();

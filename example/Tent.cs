@@ -19,6 +19,8 @@ public static partial class Scenes
         tent.Sounds = Clips("sound", 6);
         tent.ParentObj = Obj("DragLayer");
         var props = Obj("Props");
+        // What the second step uses waits under Step2, which shows when the mat goes down.
+        var step2 = tent.Step2 = Img("Step2", 10, 6, active: false);
         float[] spots = { 4, 8, 12, 16 };
         // Ids as Tent reads them: 0 and 1 sticks, 2 hammer, 3 nails, 4 mat, 5 and 6 sticks for the
         // fire, 7 meat, 8 and 9 the cooked pieces, 10 the stone.
@@ -26,7 +28,7 @@ public static partial class Scenes
         float[] py = { 10, 10, 10, 10, 10, 10, 10, 10, 7, 7, 10 };
         tent.PropsArr = Enumerable.Range(0, 11).Select(id =>
         {
-            var prop = Img(id.ToString(), px[id], py[id], props);
+            var prop = Img(id.ToString(), px[id], py[id], id < 5 ? props : step2);
             prop.AddComponent<CanvasGroup>();
             var trigger = prop.AddComponent<EventTrigger>();
             UnityAction end = id < 7 ? tent.OnEndDrag : tent.FryEndDrag;
@@ -77,19 +79,18 @@ public static partial class Scenes
         var openGroup = tent.OpententBtn.AddComponent<CanvasGroup>();
         openGroup.interactable = openGroup.blocksRaycasts = false;
 
-        tent.Step2 = Img("Step2", 10, 6, active: false);
-        tent.StickBeforeFire = new[] { Img("FireStick0", 3.5f, 4.5f, active: false), Img("FireStick1", 4.5f, 4.5f, active: false) };
-        tent.FryStick = Img("FryStick", 10, 7);
-        tent.StickMeat = Img("StickMeat", 10, 7, active: false);
-        tent.BeforeCook = new[] { Img("RawMeat0", 10, 7), Img("RawMeat1", 11, 7) };
+        tent.StickBeforeFire = new[] { Img("FireStick0", 3.5f, 4.5f, step2, false), Img("FireStick1", 4.5f, 4.5f, step2, false) };
+        tent.FryStick = Img("FryStick", 10, 7, step2);
+        tent.StickMeat = Img("StickMeat", 10, 7, step2, false);
+        tent.BeforeCook = new[] { Img("RawMeat0", 10, 7, step2), Img("RawMeat1", 11, 7, step2) };
         foreach (var raw in tent.BeforeCook)
         {
             raw.AddComponent<CanvasGroup>();
         }
-        tent.StoneAnim = Img("Spark", 14, 6, active: false);
-        tent.FirePart = Img("Fire", 12, 5, active: false);
-        tent.Plate = Img("Plate", 18, 6);
-        tent.PlateFryMeat = new[] { Img("PlateMeat0", 17.8f, 6, active: false), Img("PlateMeat1", 18.2f, 6, active: false) };
+        tent.StoneAnim = Img("Spark", 14, 6, step2, false);
+        tent.FirePart = Img("Fire", 12, 5, step2, false);
+        tent.Plate = Img("Plate", 18, 6, step2);
+        tent.PlateFryMeat = new[] { Img("PlateMeat0", 17.8f, 6, step2, false), Img("PlateMeat1", 18.2f, 6, step2, false) };
         tent.FinalPart = Img("FinalPart", 10, 6, active: false);
         tent.NextBtn = Btn("Next", 18, 1, () => GUIManager.Instance.SwitchToScene("Menu"), active: false).gameObject;
         GameObject[] p = tent.PropsArr;

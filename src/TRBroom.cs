@@ -65,11 +65,11 @@ public class TRBroom : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragH
             {
                 GetComponent<Animation>().Play("BroomCleanup");
                 dirtAlpha -= dirtDelta;
-                // Alpha is clamped at zero and CompleteGame is called; once the dirt is gone later
-                // drags no longer sweep, so the game completes once.
+                // Alpha is clamped at zero, the dirt vanishes and CompleteGame is called; once the
+                // dirt is gone later drags no longer sweep, so the game completes once.
                 if (dirtAlpha < 0)
                 {
-                    dirtAlpha = 0;
+                    dirtAlpha = dirtColor.a = 0;
                     targetDirt.GetComponent<Image>().color = dirtColor;
 
                     GameToyRoom.Instance.CompleteGame();

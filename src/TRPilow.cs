@@ -76,8 +76,8 @@ public class TRPilow : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragH
     }
 
     /// <summary>
-    /// The first press shows sPilow[1], and the second shows sPilow[2], disables the button and
-    /// starts sweeping.
+    /// The first press changes nothing. The second shows sPilow[1], and the third shows sPilow[2],
+    /// disables the button and starts sweeping.
     /// </summary>
     public void PillowPressed()
     {
@@ -86,11 +86,11 @@ public class TRPilow : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragH
             complete++;
             switch(complete)
             {
-                case 1:
+                case 2:
                     GetComponent<Image>().sprite = sPilow[1];
                     break;
 
-                case 2:
+                case 3:
                     GetComponent<Image>().sprite = sPilow[2];
                     GetComponent<Button>().enabled = false;
                     GameToyRoom.Instance.progres = 4;

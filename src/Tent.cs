@@ -116,9 +116,9 @@ public class Tent : MonoBehaviour
                 if (CurrId == 2)
                 {
                     Play(3);
-                    // A nail's name works as a state flag: "0" means not yet hammered and "2"
-                    // means done.
-                    if(NailsArr[i].name == "0")
+                    // A nail's name works as a state flag: "0" on a nail that shows means not yet
+                    // hammered and "2" means done; a spot with no nail yet takes no blow.
+                    if(NailsArr[i].activeSelf && NailsArr[i].name == "0")
                     {
                         NailsArr[i].GetComponent<Image>().sprite = NailsSpr[1];
                         NailsArr[i].name = "2";

@@ -41,6 +41,10 @@ public class Vacuum : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
 
 	public void OnEndDrag (PointerEventData eventData) {
 		GameClean.Instance.ShowShkaf ();
+		// Let go, the vacuum is over no dirt.
+		for (int i = 0; i < vacDirt.Length; i++) {
+			vacDirt [i].vac = false;
+		}
 
 		StartCoroutine (MoveTo (startPos));
 	}

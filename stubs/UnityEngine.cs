@@ -347,8 +347,9 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public void Play() { Engine.Print("sound " + name + " " + (clip == null ? "-" : clip.name)); }
-        public void Stop() { }
+        bool looping;
+        public void Play() { Engine.Print("sound " + name + " " + (clip == null ? "-" : clip.name)); looping = loop; }
+        public void Stop() { if (looping) Engine.Print("sound " + name + " stop"); looping = false; }
     }
 
     public class ParticleSystem : Component

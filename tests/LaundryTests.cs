@@ -73,6 +73,17 @@ public class CleaningTests
     }
 
     [Fact]
+    public void AVacuumLetGoOverDirtStopsCleaningIt()
+    {
+        var p = new Play("Cleaning").Do("wait 2; down Vacuum; move 2.1 3.1; up; wait 1");
+        var dirt = Play.Get("Dirt0").GetComponent<VacuumDirt>();
+        Assert.InRange(dirt.alf, 0.5f, 0.99f);
+        Assert.Equal(0, GameClean.Instance.progres);
+        p.Do("down Vacuum; move 2 3; wait 1");
+        Assert.Equal(1, GameClean.Instance.progres);
+    }
+
+    [Fact]
     public void ThePopupComesAtTheEleventhStepAndNotBefore()
     {
         var p = new Play("Cleaning").Do("wait 2");

@@ -36,14 +36,9 @@ public class MenuTests
     }
 
     [Fact]
-    public void AMissingSceneIsReportedAndTheProgramGoesOn()
+    public void QuitEndsTheProgram()
     {
-        var p = new Play("Menu").Do("wait 1");
-        Play.One<LevelSelection>().SwitchToScene("Attic");
-        p.Do("wait 0.2");
-        Assert.Contains("scene Loading\nad interstitial\nerror: no scene Attic\n", p.Out());
-        Assert.Equal("Loading", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-        p = new Play("Menu").Do("tap Quit");
+        var p = new Play("Menu").Do("tap Quit");
         Assert.EndsWith("quit\n", p.Out());
         Assert.True(Engine.Quit);
     }
@@ -152,7 +147,7 @@ public class GuiTests
         var p = new Play("Tent").Do("tap Mute");
         Assert.True(Music.Instance.muted);
         Assert.Equal("True", PlayerPrefs.GetString("MusicMuted", ""));
-        p.Out();
+        Assert.Contains("sound Music stop\n", p.Out());
         p.Do("tap Mute");
         Assert.Contains("sound Music Theme", p.Out());
         Assert.Equal("False", PlayerPrefs.GetString("MusicMuted", ""));

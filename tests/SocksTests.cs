@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -24,9 +25,12 @@ public class SocksTests
     public void ASockOnAnotherPairOrShortOfItsTwinIsNotCollected()
     {
         var p = new Play("Socks").Do("wait 0.1");
-        Drop(p, 1, Play.Pos("Sock3"));
-        Drop(p, 1, Play.Pos("Sock2") + new Vector3(1.2f, 0, 0));
-        Assert.True(Play.Get("Sock2").activeSelf && Play.Get("Sock3").activeSelf);
+        var twin = Play.Pos("Sock2");
+        string other = Enumerable.Range(3, 18).Select(i => "Sock" + i)
+            .First(s => Vector3.Distance(Play.Pos(s), twin) > GameSocks.Instance.distance);
+        Drop(p, 1, Play.Pos(other));
+        Drop(p, 1, twin + new Vector3(1.2f, 0, 0));
+        Assert.True(Play.Get("Sock2").activeSelf && Play.Get(other).activeSelf);
         Assert.Equal("lying0", Play.Get("Sock1").GetComponent<UnityEngine.UI.Image>().sprite.name);
         Assert.Equal(0, GameSocks.Instance.progres);
     }

@@ -44,6 +44,15 @@ public class TentTests
     }
 
     [Fact]
+    public void NothingOfTheCookingStepBeforeTheMatAndABlowOnABareSpotHammersNothing()
+    {
+        var p = new Play("Tent").Do("down 10; down 2; move 4 4; up; down 2; move 8 4; up; down 2; move 12 4; up; down 2; move 16 4; up");
+        Assert.Contains("error: nothing named 10 is showing", p.Out());
+        Assert.All(Play.One<Tent>().NailsArr, n => Assert.Equal("0", n.name));
+        Assert.False(Play.Get("OpenTent").GetComponent<CanvasGroup>().blocksRaycasts);
+    }
+
+    [Fact]
     public void TheMatGoesOnlyOnceTheTentIsOpen()
     {
         var p = new Play("Tent").Do("tap OpenTent; down 4; move 8 4; up");

@@ -15,6 +15,7 @@ public class ToyRoomTests
         Assert.Contains("sound Game voice5", o);
         Assert.Contains("anim Broom BroomEnter", o);
         Assert.EndsWith("anim CompletePopup PopupShow\nparticles Particles off\n", o);
+        Assert.Equal(0f, Play.Get("Dirt").GetComponent<UnityEngine.UI.Image>().color.a);
     }
 
     [Fact]
