@@ -26,6 +26,7 @@ public class ClothImg : MonoBehaviour {
 	public Pointer _ironingTutorial;
 
 	bool firstIron;
+	Coroutine move;
 
 	#endregion
 
@@ -72,6 +73,10 @@ public class ClothImg : MonoBehaviour {
 	#region Mouse Drag Events
 	public void OnMouseDown()
 	{
+		// A grab stops the move back, which would pull the item away from the pointer.
+		if (move != null) {
+			StopCoroutine (move);
+		}
 		_offset = _thisTransform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, _screenPoint.z));
 		if (!sock && !completeIron) {
 			if (_ironingTutorial != null) {
@@ -108,7 +113,7 @@ public class ClothImg : MonoBehaviour {
 		// Any unfinished stage sends the item back to its start on release.
 		if(!complete || !completeIron)
 		{
-			StartCoroutine (MoveTo (startPos));
+			move = StartCoroutine (MoveTo (startPos));
 			CupSocks.Instance.SwitchToClosed ();
 		}
 		if (_pointer != null) {
@@ -117,7 +122,7 @@ public class ClothImg : MonoBehaviour {
 		if (!sock && !completeGame && firstIron) {
 			firstIron = true;
 			CupCloth.Instance.SwitchToClosed ();
-			StartCoroutine (MoveTo (IronBoard.Instance.transform.position));
+			move = StartCoroutine (MoveTo (IronBoard.Instance.transform.position));
 		}
 	}
 
@@ -176,8 +181,9 @@ public class ClothImg : MonoBehaviour {
 					IronBoard.Instance.busyBoard = true;
 					IronBoard.Instance.clothOnBoard = this;
 					completeIron = true;
+					firstIron = true;
 					// After placement the cupboard becomes the next target and the board position
-					// becomes the new return point.
+					// becomes the new return point; released short of the cupboard, it goes back.
 					target = CupCloth.Instance.transform;
 					startPos = transform.position;
 				}

@@ -21,12 +21,13 @@ public class ClothTakeOff : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
 
     /// <summary>
     /// Reparented to the basket at drag start so startPosBasket is read in the basket's local
-    /// space.
+    /// space; a flight home still under way stops.
     /// </summary>
     public void OnBeginDrag(PointerEventData eventData)
     {
         if (!complete)
         {
+            StopAllCoroutines();
             transform.SetParent(basket);
         }
 

@@ -35,8 +35,7 @@ public class Decoration : MonoBehaviour
     {
         var draggable = GetComponent<Draggable>();
 
-        // The flags last one frame because Draggable.Update clears them. They are seen here only
-        // when this Update runs before that one.
+        // The flags last one frame: Draggable.LateUpdate clears them after every Update has run.
         if (draggable.Dragging)
         {
             OnDragging();
@@ -114,7 +113,7 @@ public class Decoration : MonoBehaviour
             mouseUp = true;
         }
 
-        private void Update()
+        private void LateUpdate()
         {
             dragging = false;
             mouseDown = false;

@@ -28,6 +28,7 @@ public class GUIManager : MonoBehaviour {
 	private AudioClip[] helperClips;
 	private float mDelay;
 	private bool mHelpOn;
+	private Coroutine mHelperTimer;
 
 	public GameObject HouseAd;
 
@@ -71,13 +72,12 @@ public class GUIManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Stores the popup in a single field, so a second call before a delayed show fires changes
-	/// which popup the delayed show animates.
+	/// A delayed show animates the popup it was given, whatever is shown or hidden meanwhile.
 	/// </summary>
 	public void ShowPopUp (GameObject popup) {
 		mPopup = popup;
 		if (mDelay > 0f) {
-			StartCoroutine (DelayTimer (mDelay, InnerShowPopup));
+			StartCoroutine (DelayTimer (mDelay, () => { mPopup = popup; InnerShowPopup (); }));
 		} else {
 			InnerShowPopup ();
 		}
@@ -148,7 +148,7 @@ public class GUIManager : MonoBehaviour {
 		// the speech time.
 		float delay = helper.GetComponent<Animation> ().clip.length;
 		StartCoroutine (DelayTimer (delay, PlayHelperSounds));
-		StartCoroutine (DelayTimer (time + delay, HelperCallback));
+		mHelperTimer = StartCoroutine (DelayTimer (time + delay, HelperCallback));
 	}
 
 	void PlayHelperSounds () {
@@ -173,9 +173,10 @@ public class GUIManager : MonoBehaviour {
 		if (!mHelpOn) {
 			return;
 		}
-		// Cleared before hiding so the delayed HelperCallback and the playing sound loop both see
-		// the helper as gone.
+		// Cleared before hiding so the playing sound loop sees the helper as gone; the delayed
+		// HelperCallback stops, so it cannot hide a helper shown later.
 		mHelpOn = false;
+		StopCoroutine (mHelperTimer);
 		HidePopUp (HelperBack);
 		Helper.GetComponent<Animation> ().AddClip (HideHelperAnimation, HideHelperAnimation.name);
 		Helper.GetComponent<Animation> ().clip = HideHelperAnimation;

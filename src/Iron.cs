@@ -36,6 +36,7 @@ public class Iron : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHand
 
     public void OnBeginDrag(PointerEventData eventData)
     {
+        StopAllCoroutines();
         // Held upright while dragged; the resting tilt comes back on release.
         transform.rotation = Quaternion.identity;
         GameClothesline.Instance.Play(5);

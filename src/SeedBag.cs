@@ -56,6 +56,7 @@ public class SeedBag : MonoBehaviour, IDragHandler, IEndDragHandler
                     seedPoint[i].SetProgres(GameFlower.Instance.progres);
                     stateBag = 0;
                     anim.Play("BagPourSeeds");
+                    break;
                 }
             }
         }

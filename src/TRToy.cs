@@ -17,7 +17,12 @@ public class TRToy : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
 
     public void OnBeginDrag(PointerEventData eventData)
     {
-        PointToy.Instance.OpenBox();
+        // A placed toy does not open the box, as its end drag does not close it.
+        if (!complite)
+        {
+            StopAllCoroutines();
+            PointToy.Instance.OpenBox();
+        }
     }
 
     public void OnDrag(PointerEventData eventData)

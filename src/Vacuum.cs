@@ -16,6 +16,7 @@ public class Vacuum : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
 	VacuumDirt[] vacDirt;
 
 	public void OnBeginDrag (PointerEventData eventData) {
+		StopAllCoroutines ();
 		GameClean.Instance.RemoveShkaf ();
 	}
 

@@ -86,6 +86,9 @@ public class Wear : MonoBehaviour, IEndDragHandler, IDragHandler, IPointerDownHa
             return;
         }
 
+        // A grab stops the move back, so the next drop's move runs alone.
+        StopAllCoroutines();
+
         if(_hand != null)
         {
             _hand.HideHand();

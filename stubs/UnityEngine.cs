@@ -136,6 +136,8 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
+        public void StopCoroutine(Coroutine routine) { Engine.StopRoutine(routine); }
+        public void StopAllCoroutines() { Engine.StopRoutines(this); }
         public void Invoke(string method, float time) { Engine.invokes.Add((this, method, Time.time + time)); }
         public static void print(object message) { Debug.Log(message); }
     }
@@ -301,7 +303,7 @@ namespace UnityEngine
     }
 
     public class YieldInstruction { }
-    public class Coroutine : YieldInstruction { }
+    public class Coroutine : YieldInstruction { internal object routine; }
     public class WaitForEndOfFrame : YieldInstruction { }
     public class WaitForSeconds : YieldInstruction
     {

@@ -28,6 +28,24 @@ public class ClotheslineTests
     }
 
     [Fact]
+    public void AClothGrabbedAgainOnItsWayBackStaysOnTheLine()
+    {
+        var p = new Play("Clothesline").Do("wait 2; down Shirt; move 10 6; up; down Shirt");
+        p.Do(FormattableString(Play.Pos("Peg0")) + "; up; wait 1");
+        Assert.True(Play.Get("Shirt").GetComponent<ClothImg>().complete);
+        Assert.Equal(Play.Pos("Peg0"), Play.Pos("Shirt"));
+    }
+
+    [Fact]
+    public void AClothGrabbedAgainOnItsWayHomeStaysInTheBasket()
+    {
+        var p = new Play("Clothesline").Do("wait 2; down Shirt; move 3.5 9; up; down Dress; move 7.5 9; up; down Sock; move 11.5 9; up; wait 2; "
+            + "down Shirt; move 8 5; up; down Shirt; move 8 2; up; wait 1");
+        var shirt = Play.Get("Shirt").GetComponent<ClothTakeOff>();
+        Assert.Equal(shirt.startPosBasket, shirt.transform.localPosition);
+    }
+
+    [Fact]
     public void TheIronMovesOnlyWhileAClothIsOnTheBoard()
     {
         var p = new Play("Clothesline").Do(ToRoom + "; down Iron; move 6 4");

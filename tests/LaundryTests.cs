@@ -33,6 +33,13 @@ public class LaundryTests
     }
 
     [Fact]
+    public void AnItemGrabbedAgainOnItsWayBackStillGoesOnTheBasket()
+    {
+        new Play("Laundry").Do("wait 4; down WhiteShirt; move 8 2; up; down WhiteShirt; move 3 2; up; wait 1");
+        Assert.False(Play.Get("WhiteShirt").activeSelf);
+    }
+
+    [Fact]
     public void ThePilesStayLockedUntilBothListsAreEmpty()
     {
         var p = new Play("Laundry").Do(SortThree);
@@ -81,6 +88,13 @@ public class CleaningTests
         Assert.Equal(0, GameClean.Instance.progres);
         p.Do("down Vacuum; move 2 3; wait 1");
         Assert.Equal(1, GameClean.Instance.progres);
+    }
+
+    [Fact]
+    public void AVacuumGrabbedAgainOnItsWayBackStaysWithThePointer()
+    {
+        new Play("Cleaning").Do("wait 2; down Vacuum; move 10 6; up; down Vacuum; move 10 6; wait 0.5");
+        Assert.Equal(new Vector3(10, 6, 0), Play.Pos("Vacuum"));
     }
 
     [Fact]
