@@ -3,8 +3,8 @@ using Xunit;
 
 public class ClotheslineTests
 {
-    const string ToRoom = "wait 2; down Shirt; move 3.5 9; up; down Dress; move 7.5 9; up; down Sock; move 11.5 9; up; wait 2; "
-        + "down Shirt; move 8 5; move 8 2; up; down Dress; move 8 2; up; down Sock; move 8 2; up; wait 3";
+    const string Hang = "wait 2; down Shirt; move 3.5 9; up; down Dress; move 7.5 9; up; down Sock; move 11.5 9; up; wait 2";
+    const string ToRoom = Hang + "; down Shirt; move 8 5; move 8 2; up; down Dress; move 8 2; up; down Sock; move 8 2; up; wait 3";
     const string ShirtOnBoard = ToRoom + "; down Shirt; move 6 4; up";
 
     [Fact]
@@ -39,8 +39,7 @@ public class ClotheslineTests
     [Fact]
     public void AClothGrabbedAgainOnItsWayHomeStaysInTheBasket()
     {
-        var p = new Play("Clothesline").Do("wait 2; down Shirt; move 3.5 9; up; down Dress; move 7.5 9; up; down Sock; move 11.5 9; up; wait 2; "
-            + "down Shirt; move 8 5; up; down Shirt; move 8 2; up; wait 1");
+        var p = new Play("Clothesline").Do(Hang + "; down Shirt; move 8 5; up; down Shirt; move 8 2; up; wait 1");
         var shirt = Play.Get("Shirt").GetComponent<ClothTakeOff>();
         Assert.Equal(shirt.startPosBasket, shirt.transform.localPosition);
     }
