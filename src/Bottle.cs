@@ -12,7 +12,7 @@ public class Bottle : MonoBehaviour, IDragHandler, IEndDragHandler, IPointerDown
 {
     Vector3 _InitPos;
 
-    bool _Interactibe;
+    bool _Interactable;
 
     public Enums.WearTypes Type;
     public Collider2D Target;
@@ -29,7 +29,7 @@ public class Bottle : MonoBehaviour, IDragHandler, IEndDragHandler, IPointerDown
 
     public void OnPointerDown(PointerEventData eventData)
     {
-        if (!_Interactibe)
+        if (!_Interactable)
         {
             return;
         }
@@ -42,7 +42,7 @@ public class Bottle : MonoBehaviour, IDragHandler, IEndDragHandler, IPointerDown
 
     public void OnDrag(PointerEventData eventData)
     {
-        if (!_Interactibe)
+        if (!_Interactable)
         {
             return;
         }
@@ -52,7 +52,7 @@ public class Bottle : MonoBehaviour, IDragHandler, IEndDragHandler, IPointerDown
 
     public void OnEndDrag(PointerEventData eventData)
     {
-        if (!_Interactibe)
+        if (!_Interactable)
         {
             return;
         }
@@ -89,12 +89,12 @@ public class Bottle : MonoBehaviour, IDragHandler, IEndDragHandler, IPointerDown
 
     public void Activate()
     {
-        _Interactibe = true;
+        _Interactable = true;
     }
 
     public void Deactivate()
     {
-        _Interactibe = false;
+        _Interactable = false;
     }
 
     IEnumerator _MoveTo(Vector3 pos, float speed)

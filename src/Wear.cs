@@ -10,7 +10,7 @@ public class Wear : MonoBehaviour, IEndDragHandler, IDragHandler, IPointerDownHa
     Vector2 _InitPos;
     int _InitIndex;
     
-    bool _Interactibe;
+    bool _Interactable;
 
     public System.Action OnTransfered;
 
@@ -45,7 +45,7 @@ public class Wear : MonoBehaviour, IEndDragHandler, IDragHandler, IPointerDownHa
         // resets go back to the layout here.
         _InitPos = this.transform.position;
         _InitIndex = Index;
-        _Interactibe = true;
+        _Interactable = true;
         if (TargetObject)
         {
             TargetObject.gameObject.SetActive(false);
@@ -54,7 +54,7 @@ public class Wear : MonoBehaviour, IEndDragHandler, IDragHandler, IPointerDownHa
 
     public void OnEndDrag(PointerEventData eventData)
     {
-        if (!_Interactibe)
+        if (!_Interactable)
         {
             return;
         }
@@ -81,7 +81,7 @@ public class Wear : MonoBehaviour, IEndDragHandler, IDragHandler, IPointerDownHa
 
     public void OnPointerDown(PointerEventData eventData)
     {
-        if (!_Interactibe || GameManager.Instance.mWasher.buse)
+        if (!_Interactable || GameManager.Instance.mWasher.buse)
         {
             return;
         }
@@ -117,7 +117,7 @@ public class Wear : MonoBehaviour, IEndDragHandler, IDragHandler, IPointerDownHa
 			_pulse.SetBool ("Pulse", false);
 		}
 		// The pulse is cleared before this guard so it never stays on once the washer is busy.
-		if (!_Interactibe || GameManager.Instance.mWasher.buse)
+		if (!_Interactable || GameManager.Instance.mWasher.buse)
 		{
 			return;
 		}
@@ -133,7 +133,7 @@ public class Wear : MonoBehaviour, IEndDragHandler, IDragHandler, IPointerDownHa
 
     public void OnDrag(PointerEventData eventData)
     {
-        if (!_Interactibe || GameManager.Instance.mWasher.buse)
+        if (!_Interactable || GameManager.Instance.mWasher.buse)
         {
             return;
         }
@@ -177,11 +177,11 @@ public class Wear : MonoBehaviour, IEndDragHandler, IDragHandler, IPointerDownHa
     public void Done()
     {
         // Disabling interaction first makes Done run once; later calls return early.
-        if (!_Interactibe)
+        if (!_Interactable)
         {
             return;
         }
-        _Interactibe = false;
+        _Interactable = false;
         TransferToTarget();
     }
 
@@ -195,12 +195,12 @@ public class Wear : MonoBehaviour, IEndDragHandler, IDragHandler, IPointerDownHa
 
     public void Activate()
     {
-        _Interactibe = true;
+        _Interactable = true;
     }
 
     public void Deactivate()
     {
-        _Interactibe = false;
+        _Interactable = false;
     }
 
     IEnumerator _MoveTo(Vector3 pos, float speed)
