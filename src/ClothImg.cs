@@ -162,7 +162,7 @@ public class ClothImg : MonoBehaviour {
 					completeGame = true;
 					completeIron = true;
 					img.enabled = false;
-					GameClothesline.Instance.ChekGameComplete ();
+					GameClothesline.Instance.CheckGameComplete ();
 					StartCoroutine (CloseSockCup (0.1f));
 				} else if (Vector3.Distance (cur, IronBoard.Instance.transform.position) < GameClothesline.Instance.distance) {
 					IronBoard.Instance.Play ();
@@ -199,7 +199,7 @@ public class ClothImg : MonoBehaviour {
 				IronBoard.Instance.busyBoard = false;
 				transform.position = target.position;
 				img.enabled = false;
-				GameClothesline.Instance.ChekGameComplete ();
+				GameClothesline.Instance.CheckGameComplete ();
 				StartCoroutine (CloseClothCup (0.1f));
 			}
 		}
@@ -229,9 +229,9 @@ public class ClothImg : MonoBehaviour {
 
 	public void HideParticle () {
 		GetComponent<ParticleSystem> ().Stop ();
-		// Called for every item once hanging is complete; StartNextSpet acts only on the first
+		// Called for every item once hanging is complete; StartNextStep acts only on the first
 		// call.
-		GameClothesline.Instance.StartNextSpet ();
+		GameClothesline.Instance.StartNextStep ();
 	}
 
 	public void PlayParticle () {

@@ -125,7 +125,7 @@ public class GameClothesline : MonoBehaviour {
 		}
 	}
 
-	public void StartNextSpet () {
+	public void StartNextStep () {
 		// The snt flag makes the take-down setup run once, even though every item calls this.
 		if (snt) {
 		snt = false;
@@ -225,7 +225,7 @@ public class GameClothesline : MonoBehaviour {
 		screenHider.SetActive (false);
 	}
 
-	public void ChekGameComplete () {
+	public void CheckGameComplete () {
 		Play (4);
 		bool isComp = true;
 		for (int i = 0; i < clothI.Length; i++) {

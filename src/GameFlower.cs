@@ -112,7 +112,7 @@ public class GameFlower : MonoBehaviour
     /// Called by each hole after digging; the stage moves on only when every point has reached at
     /// least 1.
     /// </summary>
-    public void HoleDiged()
+    public void HoleDug()
     {
         bool ok = true;
         PlayRandom(new int[] {3, 4, 5});

@@ -66,13 +66,13 @@ public class GameManager : MonoBehaviour
         DirtyColoredPile.Deactivate();
         OffParticles();
         ShowHelper();
-        StartCoroutine(DefferedStart());
+        StartCoroutine(DeferredStart());
     }
 
     /// <summary>
     /// Repeats the Start reset at the end of the first frame, after every other Start has run.
     /// </summary>
-    IEnumerator DefferedStart()
+    IEnumerator DeferredStart()
     {
         yield return new WaitForEndOfFrame();
         CleanWhitePile.gameObject.SetActive(false);

@@ -202,17 +202,17 @@ public class GameToyRoom : MonoBehaviour
     /// Each placed item calls this. It praises the drop and plays clip 5 only when every book, toy
     /// and cloth is complete.
     /// </summary>
-    public void CompliteSorting()
+    public void CompleteSorting()
     {
         PlayRandom(new int[] { 1, 1, 1, 2, 3, 4 });
 
-        bool complite = true;
+        bool complete = true;
 
         for (int i = 0; i < book.Length; i++)
         {
             if(!book[i].complite)
             {
-                complite = false;
+                complete = false;
             }
         }
 
@@ -220,7 +220,7 @@ public class GameToyRoom : MonoBehaviour
         {
             if (!toy[i].complite)
             {
-                complite = false;
+                complete = false;
             }
         }
 
@@ -228,11 +228,11 @@ public class GameToyRoom : MonoBehaviour
         {
             if (!cloth[i].complite)
             {
-                complite = false;
+                complete = false;
             }
         }
 
-        if (complite)
+        if (complete)
         {
             progres = 1;
             Play(5);
@@ -240,7 +240,7 @@ public class GameToyRoom : MonoBehaviour
         
     }
 
-    public void CompliteBed()
+    public void CompleteBed()
     {
         Play(6);
         TRBroom.Instance.EnterScene();

@@ -72,7 +72,7 @@ public class SeedsPoint : MonoBehaviour
             yield return new WaitForEndOfFrame();
         }
 
-        GameFlower.Instance.HoleDiged();
+        GameFlower.Instance.HoleDug();
     }
 
     IEnumerator FillHole()

@@ -57,14 +57,14 @@ public class TRBook : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
             transform.position = worldPoint;
             if (Vector3.Distance(worldPoint,PointBook.Instance.transform.position) < distance)
             {
-                // complite is set before the call so CompliteSorting counts this book as done.
+                // complite is set before the call so CompleteSorting counts this book as done.
                 complite = true;
 
                 transform.position = PointBook.Instance.point.transform.position;
                 transform.rotation = Quaternion.identity;
 
                 
-                GameToyRoom.Instance.CompliteSorting();
+                GameToyRoom.Instance.CompleteSorting();
 
                 GetComponent<Animation>().Play("PutBook");
             }

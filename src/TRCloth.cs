@@ -37,7 +37,7 @@ public class TRCloth : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragH
                 // The cloth snaps to the basket's own position, not to a child point.
                 transform.position = PointClothes.Instance.transform.position;
                 transform.rotation = Quaternion.identity;
-                GameToyRoom.Instance.CompliteSorting();
+                GameToyRoom.Instance.CompleteSorting();
 
                 GetComponent<Animation>().Play("PutCloth 1");
                 PointClothes.Instance.DelayCloseBasket();

@@ -94,7 +94,7 @@ public class TRPilow : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragH
                     GetComponent<Image>().sprite = sPilow[2];
                     GetComponent<Button>().enabled = false;
                     GameToyRoom.Instance.progres = 4;
-                    GameToyRoom.Instance.CompliteBed();
+                    GameToyRoom.Instance.CompleteBed();
                     break;
             }
         }

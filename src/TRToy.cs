@@ -44,7 +44,7 @@ public class TRToy : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
                 PointToy.Instance.AddToyToBox(this.gameObject);
 
                 GetComponent<Animation>().Play("PutToyToBox 1");
-                GameToyRoom.Instance.CompliteSorting();
+                GameToyRoom.Instance.CompleteSorting();
             }
         }
     }
