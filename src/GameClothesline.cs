@@ -46,15 +46,15 @@ public class GameClothesline : MonoBehaviour {
 	/// </summary>
 	private static GameClothesline _instance;
 
-	TargetCloth[] targetCl;
-	ClothImg[] clothI;
+	TargetCloth[] targets;
+	ClothImg[] clothes;
 
 	float curTime;
 	int curTarget;
 
-	bool snt = true;
+	bool nextStepPending = true;
 
-	ClothTakeOff[] clothT;
+	ClothTakeOff[] takeOffs;
 
 	public static GameClothesline Instance {
 		get { return _instance; }
@@ -68,8 +68,8 @@ public class GameClothesline : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		targetCl = FindObjectsOfType<TargetCloth> ();
-		clothI = FindObjectsOfType<ClothImg> ();
+		targets = FindObjectsOfType<TargetCloth> ();
+		clothes = FindObjectsOfType<ClothImg> ();
 
 		roomElement.SetActive (false);
 		iron.SetActive (false);
@@ -91,11 +91,11 @@ public class GameClothesline : MonoBehaviour {
 		// all targets.
 		if (curTime > delay) {
 			curTime = 0;
-			targetCl [curTarget].SetStartPos ();
-			targetCl [curTarget].GetComponent<Animation> ().Play ("TargetMove");
+			targets [curTarget].SetStartPos ();
+			targets [curTarget].GetComponent<Animation> ().Play ("TargetMove");
 			curTarget++;
-			// Wraps to zero; an empty targetCl would throw on the first tick.
-			if (curTarget == targetCl.Length) {
+			// Wraps to zero; an empty targets array would throw on the first tick.
+			if (curTarget == targets.Length) {
 				curTarget = 0;
 			}
 		}
@@ -104,8 +104,8 @@ public class GameClothesline : MonoBehaviour {
 	public void CheckGame () {
 		Play (4);
 		bool isComp = true;
-		for (int i = 0; i < targetCl.Length; i++) {
-			if (!targetCl [i].complete) {
+		for (int i = 0; i < targets.Length; i++) {
+			if (!targets [i].complete) {
 				isComp = false;
 			}
 		}
@@ -113,8 +113,8 @@ public class GameClothesline : MonoBehaviour {
 			// Progress 1 means hanging is done; only the swipe hint appears here, and the next
 			// stage starts from the items' particle callbacks.
 			progres = 1;
-			for (int i = 0; i < clothI.Length; i++) {
-				clothI [i].HideParticle ();
+			for (int i = 0; i < clothes.Length; i++) {
+				clothes [i].HideParticle ();
 			}
 
 			Debug.Log ("Show");
@@ -126,26 +126,26 @@ public class GameClothesline : MonoBehaviour {
 	}
 
 	public void StartNextStep () {
-		// The snt flag makes the take-down setup run once, even though every item calls this.
-		if (snt) {
-		snt = false;
+		// nextStepPending makes the take-down setup run once, even though every item calls this.
+		if (nextStepPending) {
+		nextStepPending = false;
 
 			ShowHelper (2);
 
-		for (int i = 0; i < clothI.Length; i++) {
+		for (int i = 0; i < clothes.Length; i++) {
 			// Item data is copied into a new take-down component and ClothImg is disabled so the
 			// two don't both react to drags.
-			clothI [i].gameObject.AddComponent<ClothTakeOff> ();
+			clothes [i].gameObject.AddComponent<ClothTakeOff> ();
 
-			ClothTakeOff clth = clothI [i].gameObject.GetComponent<ClothTakeOff> ();
-			clth.basket = basket;
-			clth.home = clothI[i].target;
-			clth.startPosBasket = clothI[i].startPosBasket;
-			clth.startPosTarget = clothI[i].startPosTarget;
-			clth.startPos = clothI[i].startPos;
-			clth.complete = false;
+			ClothTakeOff takeOff = clothes [i].gameObject.GetComponent<ClothTakeOff> ();
+			takeOff.basket = basket;
+			takeOff.home = clothes[i].target;
+			takeOff.startPosBasket = clothes[i].startPosBasket;
+			takeOff.startPosTarget = clothes[i].startPosTarget;
+			takeOff.startPos = clothes[i].startPos;
+			takeOff.complete = false;
 
-			clothI[i].enabled = false;
+			clothes[i].enabled = false;
 		}
 		}
 	}
@@ -153,10 +153,10 @@ public class GameClothesline : MonoBehaviour {
 	public void CheckTakeOff () {
 		Play (4);
 		bool isComp = true;
-		// Found fresh each call; this local hides the clothT field.
-		ClothTakeOff[] clothT = FindObjectsOfType<ClothTakeOff>();
-		for (int i = 0; i < clothT.Length; i++) {
-			if (!clothT [i].complete) {
+		// Found fresh each call; this local hides the takeOffs field.
+		ClothTakeOff[] takeOffs = FindObjectsOfType<ClothTakeOff>();
+		for (int i = 0; i < takeOffs.Length; i++) {
+			if (!takeOffs [i].complete) {
 				isComp = false;
 			}
 		}
@@ -166,29 +166,29 @@ public class GameClothesline : MonoBehaviour {
 
 			progres = 2;
 
-			for (int i = 0; i < targetCl.Length; i++) {
-				targetCl [i].gameObject.SetActive (false);
+			for (int i = 0; i < targets.Length; i++) {
+				targets [i].gameObject.SetActive (false);
 			}
-			Rope[] rp = FindObjectsOfType <Rope> ();
-			for (int i = 0; i < rp.Length; i++) {
-				rp [i].gameObject.SetActive (false);
+			Rope[] ropes = FindObjectsOfType <Rope> ();
+			for (int i = 0; i < ropes.Length; i++) {
+				ropes [i].gameObject.SetActive (false);
 			}
 
-			for (int i = 0; i < clothI.Length; i++) {
+			for (int i = 0; i < clothes.Length; i++) {
 				// Clears the flags set in ClothImg.Start so the ironing and sorting stage begins;
 				// socks go to the sock cupboard, other items to the board.
-				clothI [i].completeGame = false;
-				clothI [i].enabled = true;
-				clothI [i].completeIron = false;
-				if (clothI [i].sock) {
-					clothI [i].target = CupSocks.Instance.transform;
+				clothes [i].completeGame = false;
+				clothes [i].enabled = true;
+				clothes [i].completeIron = false;
+				if (clothes [i].sock) {
+					clothes [i].target = CupSocks.Instance.transform;
 				} else {
-					clothI [i].target = IronBoard.Instance.transform;
+					clothes [i].target = IronBoard.Instance.transform;
 				}
 			}
 
-			for (int i = 0; i < clothT.Length; i++) {
-				clothT[i].enabled = false;
+			for (int i = 0; i < takeOffs.Length; i++) {
+				takeOffs[i].enabled = false;
 			}
 
 			StartCoroutine (ChangeBack ());
@@ -228,9 +228,9 @@ public class GameClothesline : MonoBehaviour {
 	public void CheckGameComplete () {
 		Play (4);
 		bool isComp = true;
-		for (int i = 0; i < clothI.Length; i++) {
+		for (int i = 0; i < clothes.Length; i++) {
 			// Completes only when every item reports completeGame.
-			if (!clothI [i].completeGame) {
+			if (!clothes [i].completeGame) {
 				isComp = false;
 			}
 		}
