@@ -44,10 +44,10 @@ public class GameClean : MonoBehaviour {
 		float time = GetLength (clips);
 		GUIManager.Instance.ShowHelper (GUIManager.Instance.GetHelper (), time, clips);
 
-		StartCoroutine (WaitAndStartPaddleDig (time));
+		StartCoroutine (WaitForHelper (time));
 	}
 
-	IEnumerator WaitAndStartPaddleDig (float time) {
+	IEnumerator WaitForHelper (float time) {
 		yield return new WaitForSeconds (time);
 	}
 

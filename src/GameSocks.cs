@@ -58,23 +58,23 @@ public class GameSocks : MonoBehaviour
 
 
     /// <summary>
-    /// nn is the pair index in 0..9; a repeated index still adds to progres but does not change
-    /// completion.
+    /// numPair is the pair index in 0..9; a repeated index still adds to progres but does not
+    /// change completion.
     /// </summary>
-    public void PairCompleted(int nn)
+    public void PairCompleted(int numPair)
     {
         progres = progres + 1;
-        bb[nn] = true;
+        bb[numPair] = true;
          // Index 2 appears five times in the list, so it plays about 5 in 12 times.
          PlayRandom(new int[] { 2, 2, 2, 2, 2, 3, 4, 5, 6, 7, 8, 9 });
-        bool allb = true;
+        bool allPaired = true;
         for (int i = 0; i < 10; i++)
         {
             if (bb[i] == false)
-                allb = false;
+                allPaired = false;
         }
 
-        if (allb == true)
+        if (allPaired == true)
             CompleteGame();
     }
 
@@ -96,14 +96,13 @@ public class GameSocks : MonoBehaviour
     void ShowHelper()
     {
 
-        AudioClip[] _clips = GetClips(new int[] { 0 });
-        float _length = GetLength(_clips);
-        GUIManager _gui = GUIManager.Instance;
-        _gui.ShowHelper(_gui.GetHelper(), _length, _clips);
-        StartCoroutine(WaitAndStartPaddleDig(_length));
+        AudioClip[] clips = GetClips(new int[] { 0 });
+        float time = GetLength(clips);
+        GUIManager.Instance.ShowHelper(GUIManager.Instance.GetHelper(), time, clips);
+        StartCoroutine(WaitAndStartGame(time));
     }
 
-    IEnumerator WaitAndStartPaddleDig(float time)
+    IEnumerator WaitAndStartGame(float time)
     {
         yield return new WaitForSeconds(time);
         StartGame();
@@ -111,20 +110,20 @@ public class GameSocks : MonoBehaviour
 
     public AudioClip[] GetClips(int[] ids)
     {
-        AudioClip[] _clips = new AudioClip[ids.Length];
+        AudioClip[] clips = new AudioClip[ids.Length];
         for (int i = 0; i < ids.Length; i++)
         {
-            _clips[i] = GetClip(ids[i]);
+            clips[i] = GetClip(ids[i]);
         }
-        return _clips;
+        return clips;
     }
 
     float GetLength(AudioClip[] clips)
     {
         float len = 0;
-        foreach (AudioClip v in clips)
+        foreach (AudioClip clip in clips)
         {
-            len += v.length;
+            len += clip.length;
         }
         return len;
     }

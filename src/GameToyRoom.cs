@@ -119,13 +119,13 @@ public class GameToyRoom : MonoBehaviour
     /// </summary>
     private void ShowHelper()
     {
-        AudioClip[] ac = GetClips(new int[] { 0 });
-        float delay = GetLength(ac);
+        AudioClip[] clips = GetClips(new int[] { 0 });
+        float delay = GetLength(clips);
 
-        GUIManager.Instance.ShowHelper(GUIManager.Instance.GetHelper(), delay, ac);
-        StartCoroutine(WaitAndStartPaddleDig(delay + 2));
+        GUIManager.Instance.ShowHelper(GUIManager.Instance.GetHelper(), delay, clips);
+        StartCoroutine(WaitAndStartGame(delay + 2));
     }
-    IEnumerator WaitAndStartPaddleDig(float time)
+    IEnumerator WaitAndStartGame(float time)
     {
         yield return new WaitForSeconds(time);
         StartGame();
@@ -133,12 +133,12 @@ public class GameToyRoom : MonoBehaviour
 
     public AudioClip[] GetClips(int[] ids)
     {
-        AudioClip[] a = new AudioClip[ids.Length];
+        AudioClip[] clips = new AudioClip[ids.Length];
         for (int i = 0; i < ids.Length; i++)
         {
-            a[i] = GetClip(ids[i]);
+            clips[i] = GetClip(ids[i]);
         }
-        return a;
+        return clips;
     }
 
     /// <summary>
@@ -146,12 +146,12 @@ public class GameToyRoom : MonoBehaviour
     /// </summary>
     private float GetLength(AudioClip[] clips)
     {
-        float l = 0;
+        float time = 0;
         foreach (AudioClip clip in clips)
         {
-            l += clip.length;
+            time += clip.length;
         }
-        return l;
+        return time;
     }
 
     public AudioClip GetClip(int id)
@@ -174,8 +174,8 @@ public class GameToyRoom : MonoBehaviour
         if (GetComponent<AudioSource>() != null)
         {
             GetComponent<AudioSource>().Stop();
-            AudioClip ac = GetClip(id);
-            GetComponent<AudioSource>().clip = ac;
+            AudioClip clip = GetClip(id);
+            GetComponent<AudioSource>().clip = clip;
             GetComponent<AudioSource>().Play();
         }
     }
@@ -187,8 +187,8 @@ public class GameToyRoom : MonoBehaviour
             GetComponent<AudioSource>().Stop();
             // The ids list picks clip 1 in three of six draws, so it plays half the time and each
             // of the others one time in six.
-            AudioClip ac = Sounds[ids[Random.Range(0,ids.Length)]];
-            GetComponent<AudioSource>().clip = ac;
+            AudioClip clip = Sounds[ids[Random.Range(0,ids.Length)]];
+            GetComponent<AudioSource>().clip = clip;
             GetComponent<AudioSource>().Play();
         }
     }
