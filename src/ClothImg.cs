@@ -128,9 +128,8 @@ public class ClothImg : MonoBehaviour {
 
 	private Vector3 ReturnCurrentPosition()
 	{
-		Vector3 _curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, _screenPoint.z);
-		Vector3 _curScreenPointTemporary = Camera.main.ScreenToWorldPoint(_curScreenPoint) + _offset;
-		return _curScreenPointTemporary;
+		Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, _screenPoint.z);
+		return Camera.main.ScreenToWorldPoint(curScreenPoint) + _offset;
 	}
 
 	void onDrag()

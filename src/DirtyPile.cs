@@ -35,15 +35,15 @@ public class DirtyPile : MonoBehaviour, IMoveHandler
         _White = new List<Wear>(White);
         _Colored = new List<Wear>(Colored);
 
-        foreach (Wear i in _White)
+        foreach (Wear wear in _White)
         {
-            i.OnDone += TransferWear;
-            i.OnRelease += OnWearMiss;
+            wear.OnDone += TransferWear;
+            wear.OnRelease += OnWearMiss;
         }
-        foreach (Wear i in _Colored)
+        foreach (Wear wear in _Colored)
         {
-            i.OnDone += TransferWear;
-            i.OnRelease += OnWearMiss;
+            wear.OnDone += TransferWear;
+            wear.OnRelease += OnWearMiss;
         }
     }
 

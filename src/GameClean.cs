@@ -124,11 +124,9 @@ public class GameClean : MonoBehaviour {
 	}
 
 	void TestComplete () {
-		bool isComp = false;
 		// Exact equality: the popup fires once, when the eleventh step lands, and not again on
 		// further calls.
-		isComp = (progres == 11);
-		if (isComp) {
+		if (progres == 11) {
 			Play (0);
 			// The delay is consumed by the next ShowPopUp call, so it must be set right before it.
 			GUIManager.Instance.SetDelay (1f);

@@ -161,9 +161,9 @@ public class GameManager : MonoBehaviour
     public AudioClip[] GetClips(int[] ids)
     {
         AudioClip[] clips = new AudioClip[ids.Length];
-        for (int id = 0; id < ids.Length; id++)
+        for (int i = 0; i < ids.Length; i++)
         {
-            clips[id] = GetClip(ids[id]);
+            clips[i] = GetClip(ids[i]);
         }
         return clips;
     }
@@ -203,10 +203,10 @@ public class GameManager : MonoBehaviour
     /// </summary>
     IEnumerator PlayArray(int[] ids)
     {
-        for (int id = 0; id < ids.Length; id++)
+        for (int i = 0; i < ids.Length; i++)
         {
-            AudioClip clip = GetClip(ids[id]);
-            Play(ids[id]);
+            AudioClip clip = GetClip(ids[i]);
+            Play(ids[i]);
             yield return new WaitForSeconds(clip.length);
         }
     }

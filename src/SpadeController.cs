@@ -138,18 +138,18 @@ public class SpadeController : MonoBehaviour
     /// </summary>
     IEnumerator FadeOut(GameObject go)
     {
-        Image _image = go.transform.GetChild(0).GetComponent<Image>();
-        Color _color = _image.color;
-        bool _running = true;
-        while (_running)
+        Image image = go.transform.GetChild(0).GetComponent<Image>();
+        Color color = image.color;
+        bool running = true;
+        while (running)
         {
-            _color.a += 0.1f;
-            _image.color = _color;
+            color.a += 0.1f;
+            image.color = color;
             yield return new WaitForSeconds(0.1f);
-            if (_image.color.a >= 1)
-                _running = false;
+            if (image.color.a >= 1)
+                running = false;
         }
-        _image.transform.parent.gameObject.GetComponent<BoxCollider>().enabled = false;
+        image.transform.parent.gameObject.GetComponent<BoxCollider>().enabled = false;
     }
     private void OnTriggerEnter(Collider other)
     {

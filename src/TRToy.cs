@@ -39,7 +39,7 @@ public class TRToy : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
                 complite = true;
 
                 // The toy sits 0.25 units below the box centre.
-                transform.position = PointToy.Instance.transform.position + -Vector3.up * 0.25f;
+                transform.position = PointToy.Instance.transform.position - Vector3.up * 0.25f;
                 transform.rotation = Quaternion.identity;
                 PointToy.Instance.AddToyToBox(this.gameObject);
 
