@@ -47,12 +47,12 @@ public static partial class Scenes
         washer.WorkSound = new AudioClip("WasherWork", 3f);
         washer.DoorOpened = Img("DoorOpened", 15, 5);
         washer.DoorClosed = Img("DoorClosed", 15, 5);
-        washer.DirtyWhite = Img("WhiteInWasher", 15, 5).gameObject;
-        washer.DirtyColored = Img("ColoredInWasher", 15, 5).gameObject;
+        washer.DirtyWhite = Img("WhiteInWasher", 15, 5);
+        washer.DirtyColored = Img("ColoredInWasher", 15, 5);
         var drawer = Add<BoxCollider2D>("Drawer", 15, 8);
         drawer.size = new Vector2(2, 2);
-        washer.ContOpened = Img("DrawerOpened", 15, 8).gameObject;
-        washer.ContClosed = Img("DrawerClosed", 15, 8).gameObject;
+        washer.ContOpened = Img("DrawerOpened", 15, 8);
+        washer.ContClosed = Img("DrawerClosed", 15, 8);
         washer.White = Bottle("WhiteBottle", 18, Enums.WearTypes.White, drawer);
         washer.Colored = Bottle("ColoredBottle", 19.5f, Enums.WearTypes.Colored, drawer);
         washer._whiteHand = Hand("HandWhiteBottle", 18, 3);
@@ -67,8 +67,8 @@ public static partial class Scenes
         var whiteBasket = Add<BoxCollider2D>("WhiteBasket", 3, 2);
         var coloredBasket = Add<BoxCollider2D>("ColoredBasket", 8, 2);
         whiteBasket.size = coloredBasket.size = new Vector2(3, 3);
-        var whiteSorted = Img("WhiteSorted", 3, 2).gameObject;
-        var coloredSorted = Img("ColoredSorted", 8, 2).gameObject;
+        var whiteSorted = Img("WhiteSorted", 3, 2);
+        var coloredSorted = Img("ColoredSorted", 8, 2);
         var pile = Add<DirtyPile>("DirtyPile", 5, 10);
         Voice(pile.gameObject);
         pile.White = new[] {
